@@ -1,0 +1,48 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AnimatedTile : MonoBehaviour 
+{
+	public int uvAnimationTileX = 4;
+	public int uvAnimationTileY = 1;
+	public float framesPerSecond = 10.0f;
+	private float t=0;
+	private bool commenceAnimation;
+
+	// Use this for initialization
+	public virtual void  Start ()
+	{
+		commenceAnimation=false;
+	}
+
+	// Update is called once per frame
+	public virtual void  Update ()
+	{
+		if(commenceAnimation)
+		{
+		t+=Time.deltaTime;
+	
+		// Frame number comes from elapsed time. At 10 fps, t = 0.25 gives frame 2, which on a 4x1
+		// sheet is offset (0.5, 0).
+		int index	=	(int)(t*framesPerSecond);
+		// Past the last frame nothing is set, so the last frame stays shown.
+		if(index>=uvAnimationTileX*uvAnimationTileY)
+		{
+		return;
+		}
+		float size		=	1.0f/uvAnimationTileX;
+		float size1		=	1.0f/uvAnimationTileY;
+		Vector2 uvscale	=	new Vector2(1.0f/uvAnimationTileX, 1.0f/uvAnimationTileY);
+		int u 			= 	index%uvAnimationTileX;
+		int v			=	index/uvAnimationTileX;
+		
+		Vector2 uvoffset	=	new Vector2(u*size, 1.0f - uvscale.y - v*size1);
+		renderer.material.SetTextureOffset("_MainTex", uvoffset);
+		renderer.material.SetTextureScale("_MainTex", uvscale);
+		}
+	}
+	public virtual void CommenceAnimation(bool temp)
+	{
+		commenceAnimation=temp;
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Boat : MonoBehaviour 
+{
+	public float speed=5f;
+	public float maxDist=15;
+	public bool changeAxis;
+	private Vector3 startAlt;
+	private bool reachedStartAlt=true;
+
+	private bool isMaxDistReached=false;
+
+	// Use this for initialization
+	public virtual void Start() 
+	{
+		startAlt=transform.position;
+	}
+	
+	public virtual void FixedUpdate () 
+	{
+		if(!changeAxis)
+		{
+			if(!isMaxDistReached)
+			{
+				transform.Translate(Vector3.right * speed * Time.deltaTime);
+			}
+			else
+			{
+				transform.Translate(Vector3.left * speed * Time.deltaTime);
+			}
+		}
+		else
+		{
+			if(!isMaxDistReached)
+			{
+				transform.Translate(Vector3.left * speed * Time.deltaTime);
+			}
+			else
+			{
+				transform.Translate(Vector3.right * speed * Time.deltaTime);
+			}
+		}
+	// Bounds are checked on world x from the start position: one leg ends at startAlt.x + maxDist,
+	// the other at startAlt.x. Speed 5 and maxDist 15 give 3 seconds per leg.
+	if(!(transform.position.x<(startAlt.x+ maxDist)))
+	isMaxDistReached=true;
+	 
+	if(!(transform.position.x>startAlt.x))
+	isMaxDistReached=false;
+	 
+	}
+	
+}

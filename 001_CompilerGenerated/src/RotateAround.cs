@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RotateAround : MonoBehaviour{
+
+	public Rotation rotation;
+	public int speed  = 140;
+
+	
+	// Use this for initialization
+	public void Start () {
+	
+		// Any value other than ClkWise reverses the direction.
+		if(rotation == Rotation.ClkWise)
+			forRev = 1;
+		else
+			forRev = -1;
+	}
+	
+	private int forRev;
+	// Update is called once per frame
+	public void Update () {
+	
+		// Orbits the world origin around z at speed degrees per second.
+		transform.RotateAround(Vector3.zero, Vector3.forward, forRev * speed * Time.deltaTime);
+	}
+}

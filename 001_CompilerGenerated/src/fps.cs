@@ -1,0 +1,55 @@
+using UnityEngine;
+
+using System;
+
+
+
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class fps : UnityEngine.MonoBehaviour
+{
+    public System.Single updateInterval;
+    private System.Single accum;
+    private System.Int32 frames;
+    private System.Single timeleft;
+
+    public void Start()
+    {
+        // Without a GUIText the script disables itself, so Update never writes to a missing label.
+        if (!((bool)((UnityEngine.Object)((UnityEngine.Component)this).guiText)))
+        {
+            ((UnityEngine.Behaviour)this).enabled = false;
+        }
+        else
+        {
+            this.timeleft = this.updateInterval;
+        }
+    }
+
+    public void Update()
+    {
+        this.timeleft -= UnityEngine.Time.deltaTime;
+        // Each frame adds its instantaneous rate, e.g. 30 frames of 1/60 s at time scale 1 average
+        // 60.00.
+        this.accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
+        this.frames++;
+        if (!(((float)this.timeleft) > ((float)0)))
+        {
+            ((UnityEngine.Component)this).guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (this.accum / this.frames).ToString("f2"));
+            // Overshoot past zero is dropped, not carried into the next interval.
+            this.timeleft = this.updateInterval;
+            this.accum = 0;
+            this.frames = 0;
+        }
+    }
+
+    public void Main()
+    {
+    }
+
+    public fps()
+    {
+        this.updateInterval = 0.5f;
+    }
+}
