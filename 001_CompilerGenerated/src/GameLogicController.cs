@@ -186,6 +186,7 @@ public class GameLogicController : MonoBehaviour //Singleton
         // Static counters keep their values across scene loads, so they are cleared for each
         // level.
         CharacterControl.ballChanceCounter = 0;
+        Golfball.shotsRemaining = numOfChancesLeft;
         score = 0;
         soundState = PlayerPrefs.GetInt("sound",1);
         musicState = PlayerPrefs.GetInt("music",1);
@@ -255,12 +256,12 @@ public class GameLogicController : MonoBehaviour //Singleton
 
     void LateUpdate()
     {   //Checking to reset for each missed chance player up arrow or right arrow
-        // shotsRemaining starts equal to numOfChancesLeft, and numOfChancesLeft is never lowered
-        // here. So from the first missed shot onward, the counter goes up on every LateUpdate, not
-        // once per shot.
+        // shotsRemaining starts equal to numOfChancesLeft, and numOfChancesLeft follows it down
+        // here. So the counter goes up once per finished shot.
         if(Golfball.shotsRemaining<numOfChancesLeft) 
         {
             ballChanceCounter++;
+            numOfChancesLeft = Golfball.shotsRemaining;
             if (ballChanceCounter < numOfBalls)
             {
                 // The two flags are joined with ||, so the character is rebuilt unless both
@@ -886,7 +887,7 @@ public class GameLogicController : MonoBehaviour //Singleton
         isPausePressed=false;
         Time.timeScale=1.0f;
         CharacterControl.ballChanceCounter = 0;
-        Application.LoadLevel("sceneLevelSelect");
+        Application.LoadLevel("Scene_LevelSelect");
 
     }
 
@@ -913,7 +914,7 @@ public class GameLogicController : MonoBehaviour //Singleton
     public void OnLoadingNextLevel()
     {
         
-        Application.LoadLevel("sceneLoading");
+        Application.LoadLevel("Scene_Loading");
     }
 
     /*
