@@ -148,7 +148,7 @@ public static class Host
 				Material m = r.material;
 				lines.Add("object " + go.name + " at " + go.transform.position
 					+ (m.mainTexture ? " texture " + m.mainTexture.name + " offset " + m.mainTextureOffset : string.Empty)
-					+ (text ? " text \"" + text.text.Replace("\n", "\\n") + "\"" : string.Empty));
+					+ (text ? " text \"" + (text.text ?? string.Empty).Replace("\n", "\\n") + "\"" : string.Empty));
 			}
 			if (go.guiText && go.guiText.enabled)
 				lines.Add("guitext " + go.name + " \"" + go.guiText.text + "\"");

@@ -248,7 +248,7 @@ public static class Scenes
 		// Two glass targets, each on a stand.
 		for (int i = 1; i <= 2; i++)
 		{
-			GameObject stand = Make("TargetStand" + i, "Untagged", 2.5f, i == 1 ? -2.4f : -1.6f, 0);
+			GameObject stand = Make("TargetStand" + i, "Untagged", i == 1 ? 2.5f : 2.8f, i == 1 ? -2.4f : -1.6f, 0);
 			Body(stand, false);
 			Solid(stand, 0.6f, 0.6f);
 			GameObject target = Make("Target" + i, "target", 0, 0, 0, stand);

@@ -248,6 +248,20 @@ public class HomeManager : MonoBehaviour {
                 }
                 return;
             }
+            if (!tutoDisp && GUI.Button(new Rect(originalWidth - 90f, originalHeight - 90f, 70f, 70f), string.Empty, shareButtonStyle)) {
+                if (soundState == 1) {
+                    soundAudioSource.Play();
+                }
+                // If the options column is open, this button closes it and opens the share row
+                // instead of toggling the row.
+                if (!optionClicked) {
+                    shareClicked = (!shareClicked);
+                } else {
+                    optionClicked = false;
+                    shareClicked = true;
+                }
+                return;
+            }
         }
         if (buyPopup) {
             GUI.BeginGroup(new Rect(originalWidth / 2f - 250f, originalHeight / 2f - 150f, 500f, 300f));

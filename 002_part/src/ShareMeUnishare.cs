@@ -196,6 +196,7 @@ public class ShareMeUnishare:MonoBehaviour
     }
 	void displayStatusLabel()
 	{
+		displayStatusText.text = messageToDisplay;
 	}
 
 	void MakeMessageToDisplayToNull()

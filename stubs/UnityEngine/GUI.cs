@@ -28,13 +28,23 @@ namespace UnityEngine
 		internal static readonly List<Drawn> drawn = new List<Drawn>();
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		static Vector2 group;
-		static bool clickTaken;
+		static int buttons, hot = -1;
 
 		// Maps GUI units to screen pixels; each OnGUI call starts with the identity.
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
-		internal static void Reset () { drawn.Clear(); BeginFrame(); }
-		internal static void BeginFrame () { clickTaken = false; BeginCall(); }
+		internal static void Reset ()
+		{
+			drawn.Clear();
+			hot = -1;
+			BeginFrame();
+		}
+		internal static void BeginFrame ()
+		{
+			buttons = 0;
+			if (Input.press) hot = -1;
+			BeginCall();
+		}
 
 		internal static void BeginCall ()
 		{
@@ -66,14 +76,16 @@ namespace UnityEngine
 			return text == string.Empty ? what : what + " \"" + text.Replace("\n", "\\n") + "\"";
 		}
 
-		// True on the frame the mouse is released (or a touch ends) inside it; the first button
-		// called that frame that holds the click takes it.
+		// True on the frame the mouse is released (or a touch ends) inside the button that took the
+		// press: the first button called, in the frame of the press, that held it. Buttons are told
+		// apart by the order they are called in, as Unity's control ids are.
 		static bool Press (Rect screen)
 		{
+			int id = buttons++;
 			Vector3 m = Input.mousePosition;
-			if (clickTaken || !Input.click || !screen.Contains(new Vector2(m.x, Screen.height - m.y))) return false;
-			clickTaken = true;
-			return true;
+			bool inside = screen.Contains(new Vector2(m.x, Screen.height - m.y));
+			if (Input.press && inside && hot < 0) hot = id;
+			return Input.click && inside && id == hot;
 		}
 
 		public static bool Button (Rect position, string text, GUIStyle style) { return Press(Record("button", position, Describe(style, text))); }

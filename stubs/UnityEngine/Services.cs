@@ -118,7 +118,8 @@ namespace UnityEngine
 			return new Touch { position = touchAt, phase = phase };
 		}
 
-		// A GUI button takes a mouse release or the end of a touch.
+		// A GUI button takes a mouse press and release, or the start and end of a touch.
+		internal static bool press { get { return GetMouseButtonDown(0) || (touching && !wasTouching); } }
 		internal static bool click { get { return GetMouseButtonUp(0) || (wasTouching && !touching); } }
 	}
 
