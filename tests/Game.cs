@@ -56,6 +56,23 @@ static class Game
 		if (!tutorial) Play("click 1230 750", "click 1230 750", "click 1230 750", "click 1230 750", "wait 1.5");
 	}
 
+	// Runs frames until the condition holds, for at most the given seconds; whether it came to hold.
+	public static bool Until (Func<bool> condition, float seconds = 5)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++) Host.Wait(1 / 60f);
+		return condition();
+	}
+
+	// Smashes both targets, then waits for the result screen to slide in.
+	public static void Clear ()
+	{
+		Play(Flat, "wait 3", Steep);
+		Assert.True(Until(() => Logged(ResultShown), 6));
+		Play("wait 1.1");
+	}
+
+	public const string ResultShown = "animation Anim_ResultScreen on ResultMenu from 0 at speed 1";
+
 	public static bool Logged (string line) { return Engine.Log.Contains(line); }
 	public static int Count (string line) { return Engine.Log.Count(l => l == line); }
 	public static bool Shows (string part) { return Host.Look().Any(l => l.Contains(part)); }
