@@ -43,7 +43,7 @@ static class Game
 	public static void Home ()
 	{
 		Launch();
-		Play("wait 2.2");
+		Play("wait 2.5");
 	}
 
 	// From the home screen into a level of an environment (2 and 3 after the store reports a

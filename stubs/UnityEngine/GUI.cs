@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal static readonly List<Drawn> drawn = new List<Drawn>();
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		static Vector2 group;
-		static int buttons, hot = -1;
+		static string hot;
 
 		// Maps GUI units to screen pixels; each OnGUI call starts with the identity.
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -36,13 +36,12 @@ namespace UnityEngine
 		internal static void Reset ()
 		{
 			drawn.Clear();
-			hot = -1;
+			hot = null;
 			BeginFrame();
 		}
 		internal static void BeginFrame ()
 		{
-			buttons = 0;
-			if (Input.press) hot = -1;
+			if (Input.press) hot = null;
 			BeginCall();
 		}
 
@@ -77,19 +76,24 @@ namespace UnityEngine
 		}
 
 		// True on the frame the mouse is released (or a touch ends) inside the button that took the
-		// press: the first button called, in the frame of the press, that held it. Buttons are told
-		// apart by the order they are called in, as Unity's control ids are.
-		static bool Press (Rect screen)
+		// press: the first button called, in the frame of the press, that held it. A button is
+		// known by its style and its content.
+		static bool Press (Rect screen, GUIStyle style, string content)
 		{
-			int id = buttons++;
 			Vector3 m = Input.mousePosition;
 			bool inside = screen.Contains(new Vector2(m.x, Screen.height - m.y));
-			if (Input.press && inside && hot < 0) hot = id;
+			string id = style.name + "|" + content;
+			if (Input.press && inside && hot == null) hot = id;
 			return Input.click && inside && id == hot;
 		}
 
-		public static bool Button (Rect position, string text, GUIStyle style) { return Press(Record("button", position, Describe(style, text))); }
-		public static bool Button (Rect position, Texture image, GUIStyle style) { return Press(Record("button", position, Describe(style, image ? image.name : string.Empty))); }
+		public static bool Button (Rect position, string text, GUIStyle style) { return Press(Record("button", position, Describe(style, text)), style, text); }
+
+		public static bool Button (Rect position, Texture image, GUIStyle style)
+		{
+			string content = image ? image.name : string.Empty;
+			return Press(Record("button", position, Describe(style, content)), style, content);
+		}
 		public static void Label (Rect position, string text, GUIStyle style) { Record("label", position, Describe(style, text)); }
 		public static void DrawTexture (Rect position, Texture image) { Record("texture", position, image ? image.name : "(none)"); }
 		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
