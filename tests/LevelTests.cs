@@ -8,12 +8,14 @@ public class LevelTests
 	static string Text (string name) { return ((TextMesh)Game.Find(name).GetComponent(typeof(TextMesh))).text; }
 	static string Texture (string name) { return Game.Find(name).renderer.material.mainTexture.name; }
 
-	[Fact]
-	public void ADragLeftAimsThenShootsAlongTheArrowAndUsesOneBall ()
+	[Theory]
+	[InlineData(Game.Flat)]
+	[InlineData("swipe 480 620 0 720")]
+	public void ADragLeftAimsThenShootsAlongTheArrowAndUsesOneBall (string drag)
 	{
 		Game.Level();
 		GameObject player = Game.Find("Player(Clone)");
-		Game.Play(Game.Flat);
+		Game.Play(drag);
 		float length = GameObject.FindGameObjectWithTag("mock_arrow").transform.localScale.z;
 		Assert.InRange(length, 3, 3.1f);
 		Assert.True(Game.Until(() => Game.Logged("sound throwWhooshSound on Sound")));

@@ -25,6 +25,14 @@ namespace UniShare
 
 		protected SocialPlatform (PlatformType platform) { this.platform = platform; }
 
+		// Both platforms as new, signed out.
+		internal static void Reset ()
+		{
+			Facebook.instance = new Facebook();
+			Twitter.instance = new Twitter();
+			Twitter.bindedSucess = false;
+		}
+
 		public virtual void Authorize ()
 		{
 			IsBinded = true;
@@ -57,14 +65,7 @@ public class Twitter : UniShare.SocialPlatform
 {
 	public static Twitter instance = new Twitter();
 	public static bool bindedSucess;
-	Twitter () : base(UniShare.PlatformType.Twitter) { }
-
-	internal static void Reset ()
-	{
-		instance = new Twitter();
-		Facebook.instance = new Facebook();
-		bindedSucess = false;
-	}
+	internal Twitter () : base(UniShare.PlatformType.Twitter) { }
 
 	public override void Authorize ()
 	{

@@ -125,10 +125,9 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
-		// The active camera tagged MainCamera.
+		// The active camera tagged MainCamera; it is orthographic.
 		public static Camera main
 		{
 			get
@@ -182,12 +181,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public float mass = 1;
 
-		// Pushes along the object's own axes; ForceMode.Force acts for one 0.02 s step.
+		// Pushes along the object's own axes; ForceMode.Force acts for one 0.02 s step on a mass of 1.
 		public void AddRelativeForce (Vector3 force, ForceMode mode)
 		{
-			velocity = velocity + transform.rotation * force * (0.02f / mass);
+			velocity = velocity + transform.rotation * force * 0.02f;
 		}
 	}
 

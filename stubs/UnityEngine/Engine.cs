@@ -56,7 +56,7 @@ namespace UnityEngine
 			iPhoneSettings.internetReachability = iPhoneNetworkReachability.ReachableViaWiFiNetwork;
 			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
 			Input.Reset(); GUI.Reset(); Physics.Reset(); PlayerPrefs.Open(null);
-			SmartIAP.Reset(); Twitter.Reset();
+			SmartIAP.Reset(); UniShare.SocialPlatform.Reset();
 		}
 
 		// Input for the next frame: the mouse (pixels, origin bottom-left), one touch, a key.

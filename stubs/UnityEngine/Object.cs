@@ -238,11 +238,9 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
