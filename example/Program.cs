@@ -13,7 +13,6 @@ public static class Host
 {
 	const float Frame = 1 / 60f;
 	static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
-	static float mouseX, mouseY;
 
 	public static void Main (string[] args)
 	{
@@ -33,7 +32,6 @@ public static class Host
 		Engine.SceneIndex = Scenes.Index;
 		Engine.SceneName = Scenes.Name;
 		Engine.BuildScene = Scenes.Build;
-		mouseX = mouseY = 0;
 		Engine.Load("Scene_Splash");
 	}
 
@@ -103,10 +101,8 @@ public static class Host
 
 	static void Point (float x, float y, bool down, bool touch)
 	{
-		mouseX = x;
-		mouseY = Screen.height - y;
-		if (touch) Engine.Touch(mouseX, mouseY, down);
-		else Engine.Mouse(mouseX, mouseY, down);
+		if (touch) Engine.Touch(x, Screen.height - y, down);
+		else Engine.Mouse(x, Screen.height - y, down);
 	}
 
 	// The saved preferences; a string that holds a PlayerPrefsX int array shows it decoded too.
