@@ -38,22 +38,22 @@ public class SmartIAP
 	public void Purchase (string sku)
 	{
 		Engine.Write("SmartIAP: purchase of " + sku + " unpaid: no store");
-		SmartIAPAgent.Raise(SmartIAPAgent.OnPurchaseFailed, sku, "no store");
+		SmartIAPAgent.OnPurchaseFailed?.Invoke(sku, "no store");
 	}
 
 	// For tests only: what a store would report.
 	public void ReportItemData (string sku, string currency, string price)
 	{
 		items[sku] = new SmartIAPItem { sku = sku, currency = currency, price = price };
-		if (SmartIAPAgent.OnItemDataReady != null) SmartIAPAgent.OnItemDataReady();
+		SmartIAPAgent.OnItemDataReady?.Invoke();
 	}
 
-	public void ReportOwnedItem (string sku) { SmartIAPAgent.Raise(SmartIAPAgent.OnItemAlreadyOwned, sku); }
+	public void ReportOwnedItem (string sku) { SmartIAPAgent.OnItemAlreadyOwned?.Invoke(sku); }
 
 	public void ReportPurchaseCompleted (string sku)
 	{
 		var receipt = new SmartIAPReceipt { sku = sku, orderId = "test", purchaseTime = DateTime.UtcNow.Ticks };
-		if (SmartIAPAgent.OnPurchaseCompleted != null) SmartIAPAgent.OnPurchaseCompleted(receipt);
+		SmartIAPAgent.OnPurchaseCompleted?.Invoke(receipt);
 	}
 }
 
@@ -73,9 +73,6 @@ public static class SmartIAPAgent
 		add { storeDetected += value; value(SmartIAPStoreType.None); }
 		remove { storeDetected -= value; }
 	}
-
-	internal static void Raise (Action<string> handler, string a) { if (handler != null) handler(a); }
-	internal static void Raise (Action<string, string> handler, string a, string b) { if (handler != null) handler(a, b); }
 
 	internal static void Reset ()
 	{
