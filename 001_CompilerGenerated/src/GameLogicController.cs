@@ -830,9 +830,9 @@ public class GameLogicController : MonoBehaviour //Singleton
     {
         // Final score is the hit points, plus 10000 for each ball counted as left, plus 10 per
         // whole second left. The call is Mathf.Clamp(1, 5, ballChanceCounter), so the value
-        // clamped is 1, not the counter. The counter only sets the bounds, and the ball term is
-        // never 40000. With the counter at 2 and 30 seconds left, the bounds are 5 and 2, the
-        // result is 2, and the score is hitScore + 30000 + 300.
+        // clamped is 1, and the counter sets the bounds: the result is the counter, so the ball
+        // term is (5 - counter) * 10000 for a counter from 1 to 5. With the counter at 2 and 30
+        // seconds left, the bounds are 5 and 2, the result is 2, the score hitScore + 30000 + 300.
         int finalScore = hitScore + ((5 - Mathf.Clamp(1,5,ballChanceCounter))*10000) + (roundedRestSeconds*10);
         if(finalScore < 0)
             finalScore = 0;
