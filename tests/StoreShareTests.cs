@@ -78,6 +78,9 @@ public class StoreShareTests
 		Assert.True(Game.Logged("Twitter: authorized"));
 		Assert.Single(Engine.Log, l => l.StartsWith("Twitter: posts"));
 		Assert.Equal("URL tweeted Successfully!", Status());
+		// Bound already, a second tap tweets once.
+		Game.Play("click 255 745", "wait 0.1");
+		Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("Twitter: posts")));
 		Game.Play("click 1225 745", "wait 2");
 		Assert.False(Game.Shows("fbButtonStyle"));
 	}

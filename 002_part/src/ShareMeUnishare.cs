@@ -168,10 +168,12 @@ public class ShareMeUnishare:MonoBehaviour
 			messageToDisplay="Please Wait.";
 			onlyOnce=true;
 			if(!Twitter.instance.IsBinded)
+			{
 			Twitter.instance.Authorize();
+			shareOnce=true;
+			}
 			else
 			Share();
-			shareOnce=true;
 		}else
 		{ messageToDisplay="Internet Not Available.";}
 	}
