@@ -273,7 +273,7 @@ public static class Scenes
 		Mover<Boat>(names[4], -6, 2.5f, 0, 2, 3);
 		Mover<VerticalMoving>(names[5], 4.5f, 1, 90, 1, 2);
 		Mover<VerticalMoving_Topdown>(names[6], 5.5f, 1, -90, 1, 2);
-		Mover<VerticalMoving_ball>(names[7], 6.5f, 1, 180, 1, 2);
+		Mover<VerticalMoving_ball>(names[7], 6.5f, 1, 0, 1, 2);
 		Mover<Rotate>("Prop_Spinner", 0.5f, -2.0f, 0, 2, 0);
 		GameObject orbiter = Make("Orbiter", "Untagged", 0, 4, 0);
 		Show(orbiter, "orbiter");

@@ -217,7 +217,7 @@ public class LevelTests
 	{
 		Game.Level();
 		GameObject indicator = GameObject.FindGameObjectWithTag("targetindicator");
-		Game.Play("wait 4.5");
+		Game.Play("wait 5.9");
 		Assert.False(indicator.renderer.enabled);
 		Assert.True(Game.Until(() => indicator.renderer.enabled, 1));
 		Game.Play("wait 0.1");

@@ -8,7 +8,7 @@ public class PropTests
 	[Theory]
 	[InlineData(1, "env1RemoteCar", "env1Dustbin")]
 	[InlineData(2, "env2Duck", "env2Water", "env2Tube")]
-	[InlineData(3, "env3OtherTin", "env3Tyre")]
+	[InlineData(3, "env3Car", "env3Tyre")]
 	public void TheBallPlaysEachPropsEnvironmentClipAndNothingForAnUnknownName (int environment, params string[] clips)
 	{
 		Game.Level(1, environment);

@@ -166,7 +166,7 @@ public class Ball_SoundManager : MonoBehaviour
 
 		else if(other.gameObject.name=="Prefab_RepairingCar")			
 		{
-		sfxSource.PlayOneShot(env3OtherTin);
+		sfxSource.PlayOneShot(env3Car);
 		}
 	else if(other.gameObject.name=="Prefab_Sofa")			
 		{

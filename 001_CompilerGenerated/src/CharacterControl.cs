@@ -402,9 +402,8 @@ public class CharacterControl : MonoBehaviour
 	       targetIndicator.renderer.enabled  = false;
 	    
 	    } else {
-	        displayTargetIndicator += 1;
-	        // The mouse path uses 250 idle frames where the touch path uses 200; since both
-	        // counters share one field, whichever reaches its value first sends the message.
+	        // The idle frames are counted once, by the touch path, which sends the message at 200;
+	        // this check at 250 sends it once more.
 	        if(displayTargetIndicator == 250 && TargetCountManager.targetCount!=0)
 	        	targetIndicator.SendMessage("SortTargetsByDistance",SendMessageOptions.DontRequireReceiver);
 	    }
@@ -431,16 +430,12 @@ public class CharacterControl : MonoBehaviour
 	            shotArrow.gameObject.active = false;
 	
 	        // The arrow length is half the leftward drag, clamped from 1 to 4.5; for example a 6
-	        // unit drag gives 3. At 4.5 or more the old length is left unchanged, so the arrow
-	        // stops growing.
+	        // unit drag gives 3, and a drag of 9 units or more gives 4.5.
 	        mockArrowScale = (initTouchPos.x - newPos.x)/2;
-	        if(!(mockArrowScale >= 4.5f))
-	        {
-	            float tempVal = Mathf.Clamp(mockArrowScale,1,4.5f);
-	            Vector3 initMockArrowScale= mockArrow.localScale;
-	            initMockArrowScale.z = tempVal;
-	            mockArrow.localScale = initMockArrowScale;
-	        }
+	        float tempVal = Mathf.Clamp(mockArrowScale,1,4.5f);
+	        Vector3 initMockArrowScale= mockArrow.localScale;
+	        initMockArrowScale.z = tempVal;
+	        mockArrow.localScale = initMockArrowScale;
 	        float temp1 = 1.5f;
 	        Vector3 temp = mockArrow.localScale;
 	        temp.y = temp1;

@@ -429,9 +429,9 @@ public class GameLogicController : MonoBehaviour //Singleton
         int[] currLvlStates = PlayerPrefsX.GetIntArray(curEnvName);
         
         int currEnviNo = PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER);
-        // This indexes the level-count table with the environment number directly, while Start
-        // indexes it with the number minus 1.
-        int currEnviLvls = GameDataManger.NO_OF_ENVIRONMENT_LEVELS[currEnviNo];
+        // The stored environment number is 1-based, so the level-count table is indexed with the
+        // number minus 1, as in Start.
+        int currEnviLvls = GameDataManger.NO_OF_ENVIRONMENT_LEVELS[currEnviNo - 1];
         // The level number is used as a 0-based index, which points at the next level. The bound
         // check skips the write on the environment's last level.
         if(curLvlNum <currEnviLvls)
@@ -494,7 +494,7 @@ public class GameLogicController : MonoBehaviour //Singleton
         int[] numOfLevels = GameDataManger.NO_OF_ENVIRONMENT_LEVELS;
      
         //Normal level    
-        if(curLvlNum < numOfLevels[num])
+        if(curLvlNum < numOfLevels[num - 1])
         {
             // The current level number is read as a 0-based index here, so this is the next
             // level's unlocked flag.
@@ -507,7 +507,7 @@ public class GameLogicController : MonoBehaviour //Singleton
                 return false;
         }
         //last level: check whether the next environment is unlocked
-        else if( curLvlNum == numOfLevels[num])
+        else if( curLvlNum == numOfLevels[num - 1])
         {
             int[] currEnviLockedState =PlayerPrefsX.GetIntArray(GameDataManger.KEY_ENV_LOCKED_STATE);                                          
             // In this branch the flag for index num is the one for the next environment, because
@@ -829,11 +829,10 @@ public class GameLogicController : MonoBehaviour //Singleton
     public void CalculateScores()
     {
         // Final score is the hit points, plus 10000 for each ball counted as left, plus 10 per
-        // whole second left. The call is Mathf.Clamp(1, 5, ballChanceCounter), so the value
-        // clamped is 1, and the counter sets the bounds: the result is the counter, so the ball
-        // term is (5 - counter) * 10000 for a counter from 1 to 5. With the counter at 2 and 30
-        // seconds left, the bounds are 5 and 2, the result is 2, the score hitScore + 30000 + 300.
-        int finalScore = hitScore + ((5 - Mathf.Clamp(1,5,ballChanceCounter))*10000) + (roundedRestSeconds*10);
+        // whole second left. The counter is clamped to 1 through 5, so the ball term is
+        // (5 - counter) * 10000, and 0 after a time-out (counter 6). With the counter at 2 and 30
+        // seconds left, the score is hitScore + 30000 + 300.
+        int finalScore = hitScore + ((5 - Mathf.Clamp(ballChanceCounter,1,5))*10000) + (roundedRestSeconds*10);
         if(finalScore < 0)
             finalScore = 0;
         yourScoreText.text = finalScore.ToString();

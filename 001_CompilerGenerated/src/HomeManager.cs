@@ -124,11 +124,6 @@ public class HomeManager : MonoBehaviour {
         buyPopup = false;
         hideAdOnce = true;
         isIphone5 = false;
-        // These positions are derived from the constructor's 800 before the branch below may
-        // change originalHeight to 768.
-        optionsY = originalHeight;
-        socialNetworkX = -800f;
-        socialNetworkY = originalHeight - 105f;
         optionClicked = false;
         shareClicked = false;
         // Screens wider than 500 pixels use a 1280x800 layout. Narrower ones use 1024x768.
@@ -139,6 +134,10 @@ public class HomeManager : MonoBehaviour {
             originalWidth = 1024f;
             originalHeight = 768f;
         }
+        // These positions are derived from the layout height chosen above.
+        optionsY = originalHeight;
+        socialNetworkX = -800f;
+        socialNetworkY = originalHeight - 105f;
         InitiateAd();
         playButton.transform.localScale = new Vector3(4.3f, 4.3f, 0.25f);
         musicState = PlayerPrefs.GetInt("music", 1);

@@ -24,11 +24,11 @@ public class VerticalMoving_ball : UnityEngine.MonoBehaviour
     {
         if (!this.isMaxHeightReached)
         {
-            ((UnityEngine.Component)this).transform.Translate(-UnityEngine.Vector3.up * this.shootUpForce * UnityEngine.Time.deltaTime);
+            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.up * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
         else
         {
-            ((UnityEngine.Component)this).transform.Translate(-UnityEngine.Vector3.down * this.shootUpForce * UnityEngine.Time.deltaTime);
+            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.down * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
 
         // Bounds use the world y captured in Start, e.g. a start of 2 plus maxHeight 15 reverses

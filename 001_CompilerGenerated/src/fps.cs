@@ -29,6 +29,13 @@ public class fps : UnityEngine.MonoBehaviour
 
     public void Update()
     {
+        // At time scale 0 the frame delta is 0 and the rate below would be 0/0, so paused frames
+        // are not counted.
+        if (UnityEngine.Time.deltaTime == 0)
+        {
+            return;
+        }
+
         this.timeleft -= UnityEngine.Time.deltaTime;
         // Each frame adds its instantaneous rate, e.g. 30 frames of 1/60 s at time scale 1 average
         // 60.00.

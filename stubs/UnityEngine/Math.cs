@@ -172,8 +172,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		// The comments in the game give Mathf.Clamp(1, 5, 2) as 2: the minimum is applied, then
-		// the maximum.
+		// The minimum is applied, then the maximum, so Mathf.Clamp(1, 5, 2) is 2.
 		public static float Clamp (float value, float min, float max)
 		{
 			if (value < min) value = min;
