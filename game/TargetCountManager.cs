@@ -6,8 +6,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class TargetCountManager : UnityEngine.MonoBehaviour
 {
@@ -44,7 +42,7 @@ public class TargetCountManager : UnityEngine.MonoBehaviour
         // stays 0.
         if (TargetCountManager.targetCount == 0 && this.sendOnce)
         {
-            this.StartCoroutine_Auto(this.ShowResultScreen());
+            this.StartCoroutine(this.ShowResultScreen());
             GameLogicController.isLevelCleared = true;
             this.sendOnce = false;
         }

@@ -6,8 +6,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class TargetInspector : UnityEngine.MonoBehaviour
 {

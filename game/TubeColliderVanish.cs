@@ -4,8 +4,6 @@ using System;
 
 
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class TubeColliderVanish : UnityEngine.MonoBehaviour
 {

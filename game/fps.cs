@@ -4,8 +4,6 @@ using System;
 
 
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class fps : UnityEngine.MonoBehaviour
 {
@@ -43,7 +41,7 @@ public class fps : UnityEngine.MonoBehaviour
         this.frames++;
         if (!(((float)this.timeleft) > ((float)0)))
         {
-            ((UnityEngine.Component)this).guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (this.accum / this.frames).ToString("f2"));
+            this.guiText.text = (this.accum / this.frames).ToString("f2");
             // Overshoot past zero is dropped, not carried into the next interval.
             this.timeleft = this.updateInterval;
             this.accum = 0;

@@ -6,8 +6,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Unity serializes enum fields by integer value, so renumbering or reordering members here changes
 /// what saved scenes and prefabs mean.

@@ -203,7 +203,6 @@ namespace UnityEngine
 		internal bool awake, started;
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public Coroutine StartCoroutine_Auto (IEnumerator routine) { return StartCoroutine(routine); }
 
 		// Calls the named method; one that returns IEnumerator runs as a coroutine.
 		public Coroutine StartCoroutine (string methodName)
