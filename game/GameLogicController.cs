@@ -529,8 +529,8 @@ public class GameLogicController : MonoBehaviour //Singleton
     {
         DetectKeyPress();
 
-        Vector2 ratio = new Vector2(((float)Screen.width) / originalWidth,
-            ((float)Screen.height) / originalHeight);
+        Vector2 ratio = new Vector2(Screen.width / originalWidth,
+            Screen.height / originalHeight);
 
         Vector3 scalingScreen = Vector3.one;
         Matrix4x4 starScaling = Matrix4x4.identity;

@@ -127,7 +127,7 @@ public class HomeManager : MonoBehaviour {
         optionClicked = false;
         shareClicked = false;
         // Screens wider than 500 pixels use a 1280x800 layout. Narrower ones use 1024x768.
-        if ((float)Screen.width > 500f) {
+        if (Screen.width > 500) {
             originalWidth = 1280f;
             originalHeight = 800f;
         } else {
@@ -221,7 +221,7 @@ public class HomeManager : MonoBehaviour {
         isEnvironmentUnlocked = PlayerPrefs.GetInt("EnvironmentUnlocked");
         // GUI is laid out in a fixed virtual space and scaled to the screen. For example,
         // 1920x1080 against 1280x800 gives a scale of 1.5 by 1.35.
-        Vector2 vector = new Vector2((float)Screen.width / originalWidth, (float)Screen.height / originalHeight);
+        Vector2 vector = new Vector2(Screen.width / originalWidth, Screen.height / originalHeight);
         Matrix4x4 iDENTITY = Matrix4x4.identity;
         iDENTITY.SetTRS(new Vector3(1f, 1f, 1f), Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
         GUI.matrix = iDENTITY;

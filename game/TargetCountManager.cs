@@ -17,7 +17,7 @@ public class TargetCountManager : UnityEngine.MonoBehaviour
     {
         // Time scale is global and persists across scene loads, so it is reset here; the result
         // delay below waits in scaled time.
-        UnityEngine.Time.timeScale = ((float) 1);
+        UnityEngine.Time.timeScale = 1;
         TargetCountManager.targetCount = 0;
         this.sendOnce = true;
         UnityEngine.GameObject[] foundTargets = null;
@@ -29,7 +29,7 @@ public class TargetCountManager : UnityEngine.MonoBehaviour
         System.Int32 index = new System.Int32();
         UnityEngine.GameObject[] targets = foundTargets;
         index = 0;
-        for (; index < ((System.Array)targets).Length; index++)
+        for (; index < targets.Length; index++)
         {
             count++;
             TargetCountManager.targetCount = count;

@@ -17,7 +17,7 @@ public class TargetInspector : UnityEngine.MonoBehaviour
 
     public void Start()
     {
-        ((UnityEngine.Component)this).renderer.enabled = false;
+        this.renderer.enabled = false;
         TargetInspector.followPosition = false;
     }
 
@@ -27,14 +27,14 @@ public class TargetInspector : UnityEngine.MonoBehaviour
         shouldBeEnabled = true;
         // Following also needs the renderer visible, so EnableIndicator(false) freezes the marker.
         // It sits 0.5 above the last sorted target at a fixed z of -3.5.
-        if (TargetInspector.followPosition && TargetCountManager.targetCount != 0 && ((UnityEngine.Component)this).renderer.enabled == shouldBeEnabled)
+        if (TargetInspector.followPosition && TargetCountManager.targetCount != 0 && this.renderer.enabled == shouldBeEnabled)
         {
-            ((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(((UnityEngine.GameObject)this.gos[((System.Array)this.gos).Length - 1]).transform.position.x, ((UnityEngine.GameObject)this.gos[((System.Array)this.gos).Length - 1]).transform.position.y + 0.5f, -3.5f);
+            this.transform.position = new UnityEngine.Vector3(this.gos[this.gos.Length - 1].transform.position.x, this.gos[this.gos.Length - 1].transform.position.y + 0.5f, -3.5f);
         }
 
         if (TargetCountManager.targetCount == 0)
         {
-            ((UnityEngine.Component)this).renderer.enabled = false;
+            this.renderer.enabled = false;
         }
     }
 
@@ -43,17 +43,17 @@ public class TargetInspector : UnityEngine.MonoBehaviour
     /// </summary>
     public System.Collections.IEnumerator SortTargetsByDistance()
     {
-        ((UnityEngine.Component)this).renderer.enabled = false;
-        yield return new UnityEngine.WaitForSeconds(((System.Single)1));
+        this.renderer.enabled = false;
+        yield return new UnityEngine.WaitForSeconds(1);
         this.gos = UnityEngine.GameObject.FindGameObjectsWithTag("target");
         System.Int32 index = 0;
-        while (index < ((System.Array)this.gos).Length - 1)
+        while (index < this.gos.Length - 1)
         {
-            if (!(((UnityEngine.GameObject)this.gos[index + 1]).transform.position.x <= ((UnityEngine.GameObject)this.gos[index + 0]).transform.position.x))
+            if (!(this.gos[index + 1].transform.position.x <= this.gos[index].transform.position.x))
             {
                 UnityEngine.GameObject tempStore = default(UnityEngine.GameObject);
-                tempStore = ((UnityEngine.GameObject)this.gos[index]);
-                this.gos[index] = ((UnityEngine.GameObject)this.gos[index + 1]);
+                tempStore = this.gos[index];
+                this.gos[index] = this.gos[index + 1];
                 this.gos[index + 1] = tempStore;
                 // After any swap the ++ below restarts the scan at 0. Equal x values are never
                 // swapped, so the loop ends.
@@ -64,14 +64,14 @@ public class TargetInspector : UnityEngine.MonoBehaviour
         }
 
         // followPosition turns on only after both waits, 1 s and then 2 s of scaled time.
-        yield return new UnityEngine.WaitForSeconds(((System.Single)2));
+        yield return new UnityEngine.WaitForSeconds(2);
         TargetInspector.followPosition = true;
-        ((UnityEngine.Component)this).renderer.enabled = true;
+        this.renderer.enabled = true;
     }
 
     public void EnableIndicator(System.Boolean temp)
     {
-        ((UnityEngine.Component)this).renderer.enabled = temp;
+        this.renderer.enabled = temp;
     }
 
     public void Main()

@@ -22,7 +22,7 @@ public class TubeColliderVanish : UnityEngine.MonoBehaviour
         // reporting further hits.
         if (collision.gameObject.tag == "ball")
         {
-            ((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject.active = false;
+            this.transform.gameObject.active = false;
         }
     }
 

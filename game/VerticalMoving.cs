@@ -15,7 +15,7 @@ public class VerticalMoving : UnityEngine.MonoBehaviour
 
     public void Start()
     {
-        this.startAlt = ((UnityEngine.Component)this).transform.position;
+        this.startAlt = this.transform.position;
     }
 
     public void FixedUpdate()
@@ -24,20 +24,20 @@ public class VerticalMoving : UnityEngine.MonoBehaviour
         // object's rotation lets it reach them.
         if (!this.isMaxHeightReached)
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.right * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.right * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
         else
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.left * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.left * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
 
         // With a start y of 2 and maxHeight 15, direction flips at y >= 17 and back at y <= 2.
-        if (!(((UnityEngine.Component)this).transform.position.y < this.startAlt.y + this.maxHeight))
+        if (!(this.transform.position.y < this.startAlt.y + this.maxHeight))
         {
             this.isMaxHeightReached = true;
         }
 
-        if (!(((UnityEngine.Component)this).transform.position.y > this.startAlt.y))
+        if (!(this.transform.position.y > this.startAlt.y))
         {
             this.isMaxHeightReached = false;
         }
@@ -49,7 +49,7 @@ public class VerticalMoving : UnityEngine.MonoBehaviour
 
     public VerticalMoving()
     {
-        this.shootUpForce = ((System.Single)(1));
+        this.shootUpForce = 1;
         this.maxHeight = 15;
         this.reachedStartAlt = true;
     }

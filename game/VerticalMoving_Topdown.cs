@@ -15,7 +15,7 @@ public class VerticalMoving_Topdown : UnityEngine.MonoBehaviour
 
     public void Start()
     {
-        this.startAlt = ((UnityEngine.Component)this).transform.position;
+        this.startAlt = this.transform.position;
     }
 
     public void FixedUpdate()
@@ -24,20 +24,20 @@ public class VerticalMoving_Topdown : UnityEngine.MonoBehaviour
         // the fixed step, e.g. speed 1 at 0.02 s moves 0.02 per step.
         if (!this.isMaxHeightReached)
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.left * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.left * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
         else
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.right * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.right * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
 
-        if (!(((UnityEngine.Component)this).transform.position.y < this.startAlt.y + this.maxHeight))
+        if (!(this.transform.position.y < this.startAlt.y + this.maxHeight))
         {
             this.isMaxHeightReached = true;
         }
 
         // This test runs last, so when maxHeight is 0 or less it overrides the flag set above.
-        if (!(((UnityEngine.Component)this).transform.position.y > this.startAlt.y))
+        if (!(this.transform.position.y > this.startAlt.y))
         {
             this.isMaxHeightReached = false;
         }
@@ -49,7 +49,7 @@ public class VerticalMoving_Topdown : UnityEngine.MonoBehaviour
 
     public VerticalMoving_Topdown()
     {
-        this.shootUpForce = ((System.Single)(1));
+        this.shootUpForce = 1;
         this.maxHeight = 15;
         this.reachedStartAlt = true;
     }

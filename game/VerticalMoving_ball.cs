@@ -15,28 +15,28 @@ public class VerticalMoving_ball : UnityEngine.MonoBehaviour
 
     public void Start()
     {
-        this.startAlt = ((UnityEngine.Component)this).transform.position;
+        this.startAlt = this.transform.position;
     }
 
     public void FixedUpdate()
     {
         if (!this.isMaxHeightReached)
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.up * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.up * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
         else
         {
-            ((UnityEngine.Component)this).transform.Translate(UnityEngine.Vector3.down * this.shootUpForce * UnityEngine.Time.deltaTime);
+            this.transform.Translate(UnityEngine.Vector3.down * this.shootUpForce * UnityEngine.Time.deltaTime);
         }
 
         // Bounds use the world y captured in Start, e.g. a start of 2 plus maxHeight 15 reverses
         // at 17.
-        if (!(((UnityEngine.Component)this).transform.position.y < this.startAlt.y + this.maxHeight))
+        if (!(this.transform.position.y < this.startAlt.y + this.maxHeight))
         {
             this.isMaxHeightReached = true;
         }
 
-        if (!(((UnityEngine.Component)this).transform.position.y > this.startAlt.y))
+        if (!(this.transform.position.y > this.startAlt.y))
         {
             this.isMaxHeightReached = false;
         }
@@ -48,7 +48,7 @@ public class VerticalMoving_ball : UnityEngine.MonoBehaviour
 
     public VerticalMoving_ball()
     {
-        this.shootUpForce = ((System.Single)(1));
+        this.shootUpForce = 1;
         this.maxHeight = 15;
         this.reachedStartAlt = true;
     }

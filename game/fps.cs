@@ -15,9 +15,9 @@ public class fps : UnityEngine.MonoBehaviour
     public void Start()
     {
         // Without a GUIText the script disables itself, so Update never writes to a missing label.
-        if (!((bool)((UnityEngine.Object)((UnityEngine.Component)this).guiText)))
+        if (!this.guiText)
         {
-            ((UnityEngine.Behaviour)this).enabled = false;
+            this.enabled = false;
         }
         else
         {
@@ -39,7 +39,7 @@ public class fps : UnityEngine.MonoBehaviour
         // 60.00.
         this.accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
         this.frames++;
-        if (!(((float)this.timeleft) > ((float)0)))
+        if (!(this.timeleft > 0))
         {
             this.guiText.text = (this.accum / this.frames).ToString("f2");
             // Overshoot past zero is dropped, not carried into the next interval.

@@ -77,7 +77,7 @@ namespace CompilerGenerated
         /// The cast throws InvalidCastException unless the list is actually an int[]. A null list
         /// reaches the handler as null. The byte buffer and int argument pass through unchanged.
         /// </summary>
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((System.Int32[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((System.Int32[])arg0, arg1, arg2);
         /// <summary>
         /// Each call builds a new wrapper, so adapting the same handler twice yields unequal
         /// delegates, and -= with a fresh adapter will not remove an earlier one.
@@ -92,7 +92,7 @@ namespace CompilerGenerated
     {
         protected FloatArrayHandler Wrapped;
         public FloatArrayAdapter(FloatArrayHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((System.Single[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((System.Single[])arg0, arg1, arg2);
         public static ArrayEncodeHandler Adapt(FloatArrayHandler from) => new ArrayEncodeHandler(new FloatArrayAdapter(from).Invoke);
     }
 
@@ -103,7 +103,7 @@ namespace CompilerGenerated
     {
         protected Vector2ArrayHandler Wrapped;
         public Vector2ArrayAdapter(Vector2ArrayHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Vector2[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Vector2[])arg0, arg1, arg2);
         public static ArrayEncodeHandler Adapt(Vector2ArrayHandler from) => new ArrayEncodeHandler(new Vector2ArrayAdapter(from).Invoke);
     }
 
@@ -114,7 +114,7 @@ namespace CompilerGenerated
     {
         protected Vector3ArrayHandler Wrapped;
         public Vector3ArrayAdapter(Vector3ArrayHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Vector3[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Vector3[])arg0, arg1, arg2);
         public static ArrayEncodeHandler Adapt(Vector3ArrayHandler from) => new ArrayEncodeHandler(new Vector3ArrayAdapter(from).Invoke);
     }
 
@@ -125,7 +125,7 @@ namespace CompilerGenerated
     {
         protected QuaternionArrayHandler Wrapped;
         public QuaternionArrayAdapter(QuaternionArrayHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Quaternion[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Quaternion[])arg0, arg1, arg2);
         public static ArrayEncodeHandler Adapt(QuaternionArrayHandler from) => new ArrayEncodeHandler(new QuaternionArrayAdapter(from).Invoke);
     }
 
@@ -136,7 +136,7 @@ namespace CompilerGenerated
     {
         protected ColorArrayHandler Wrapped;
         public ColorArrayAdapter(ColorArrayHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Color[])((object)arg0), arg1, arg2);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1, System.Int32 arg2) => this.Wrapped((UnityEngine.Color[])arg0, arg1, arg2);
         public static ArrayEncodeHandler Adapt(ColorArrayHandler from) => new ArrayEncodeHandler(new ColorArrayAdapter(from).Invoke);
     }
 
@@ -152,7 +152,7 @@ namespace CompilerGenerated
         /// Throws InvalidCastException unless the IList is a List&lt;int&gt;. An int[] or another
         /// list type does not match.
         /// </summary>
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<System.Int32>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<System.Int32>)arg0, arg1);
         /// <summary>
         /// As with the array adapters, every Adapt call creates a distinct delegate.
         /// </summary>
@@ -166,7 +166,7 @@ namespace CompilerGenerated
     {
         protected FloatListHandler Wrapped;
         public FloatListAdapter(FloatListHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<System.Single>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<System.Single>)arg0, arg1);
         public static ListEncodeHandler Adapt(FloatListHandler from) => new ListEncodeHandler(new FloatListAdapter(from).Invoke);
     }
 
@@ -177,7 +177,7 @@ namespace CompilerGenerated
     {
         protected Vector2ListHandler Wrapped;
         public Vector2ListAdapter(Vector2ListHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Vector2>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Vector2>)arg0, arg1);
         public static ListEncodeHandler Adapt(Vector2ListHandler from) => new ListEncodeHandler(new Vector2ListAdapter(from).Invoke);
     }
 
@@ -188,7 +188,7 @@ namespace CompilerGenerated
     {
         protected Vector3ListHandler Wrapped;
         public Vector3ListAdapter(Vector3ListHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Vector3>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Vector3>)arg0, arg1);
         public static ListEncodeHandler Adapt(Vector3ListHandler from) => new ListEncodeHandler(new Vector3ListAdapter(from).Invoke);
     }
 
@@ -199,7 +199,7 @@ namespace CompilerGenerated
     {
         protected QuaternionListHandler Wrapped;
         public QuaternionListAdapter(QuaternionListHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Quaternion>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Quaternion>)arg0, arg1);
         public static ListEncodeHandler Adapt(QuaternionListHandler from) => new ListEncodeHandler(new QuaternionListAdapter(from).Invoke);
     }
 
@@ -210,7 +210,7 @@ namespace CompilerGenerated
     {
         protected ColorListHandler Wrapped;
         public ColorListAdapter(ColorListHandler from) => this.Wrapped = from;
-        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Color>)((object)arg0), arg1);
+        public void Invoke(System.Collections.IList arg0, System.Byte[] arg1) => this.Wrapped((System.Collections.Generic.List<UnityEngine.Color>)arg0, arg1);
         public static ListEncodeHandler Adapt(ColorListHandler from) => new ListEncodeHandler(new ColorListAdapter(from).Invoke);
     }
 }
