@@ -155,7 +155,7 @@ public class CharacterControl : MonoBehaviour
 	}
 	
 	public virtual void Reset(){
-	    isTouchInputDetected = false;;
+	    isTouchInputDetected = false;
 	    isReadyToShoot = false;
 	    isReadyToShootInitiated = false;
 	    isShot = false;
@@ -188,10 +188,9 @@ public class CharacterControl : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 	    if(touchEnable){
-	       var temp = shotArrow.eulerAngles.x;
-	       var mockArrowTemp = mockArrow.eulerAngles;
-	       mockArrowTemp.x = temp;
-	       mockArrow.eulerAngles = mockArrowTemp;
+	       var mockArrowAngles = mockArrow.eulerAngles;
+	       mockArrowAngles.x = shotArrow.eulerAngles.x;
+	       mockArrow.eulerAngles = mockArrowAngles;
 	       if(golfball!=null)
 	       {
 		       if(Golfball.isShot == false)
@@ -432,13 +431,11 @@ public class CharacterControl : MonoBehaviour
 	        // The arrow length is half the leftward drag, clamped from 1 to 4.5; for example a 6
 	        // unit drag gives 3, and a drag of 9 units or more gives 4.5.
 	        mockArrowScale = (initTouchPos.x - newPos.x)/2;
-	        float tempVal = Mathf.Clamp(mockArrowScale,1,4.5f);
 	        Vector3 initMockArrowScale= mockArrow.localScale;
-	        initMockArrowScale.z = tempVal;
+	        initMockArrowScale.z = Mathf.Clamp(mockArrowScale,1,4.5f);
 	        mockArrow.localScale = initMockArrowScale;
-	        float temp1 = 1.5f;
 	        Vector3 temp = mockArrow.localScale;
-	        temp.y = temp1;
+	        temp.y = 1.5f;
 	        mockArrow.localScale = temp;
         
 	        if(newPos.x < initTouchPos.x){
@@ -449,10 +446,9 @@ public class CharacterControl : MonoBehaviour
 	            horizontalVel = Mathf.Clamp((initTouchPos.x - newPos.x) * trajectoryDragSpeed, minHorizontalVelocity, maxHorizontalVelocity);
 	       }
 	        targetObj.transform.position = new Vector3 (newPos.x,newPos.y,0);
-	        int tempTargetObjPos = 0;
-	        var targetObjTransform = targetObj.transform.position;
-	        targetObjTransform.z = tempTargetObjPos;
-	        targetObj.transform.position = targetObjTransform;
+	        var targetObjPos = targetObj.transform.position;
+	        targetObjPos.z = 0;
+	        targetObj.transform.position = targetObjPos;
 	        Quaternion shotArrowRot = Quaternion.LookRotation(new Vector3(initTouchPos.x, initTouchPos.y, 0) - new Vector3(newPos.x, newPos.y, 0));
 	        shotArrow.transform.rotation = Quaternion.Lerp(shotArrow.transform.rotation, shotArrowRot,Time.smoothDeltaTime * 10.0f);
 	        TrajectoryControllerinitVelocity = new Vector3(horizontalVel ,verticalVel,0);

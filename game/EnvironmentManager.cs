@@ -43,8 +43,7 @@ public class EnvironmentManager : MonoBehaviour {
 	// are read from index x-1; each environment starts with only its first level unlocked.
 	for ( int x = 1; x<=GameDataManger.NO_OF_ENVIRONMENTS;x++) 
 	{
-	    int tempLevels = GameDataManger.NO_OF_ENVIRONMENT_LEVELS[x-1] ;
-	    int[] tempState = new int[tempLevels];
+	    int[] tempState = new int[GameDataManger.NO_OF_ENVIRONMENT_LEVELS[x-1]];
 	    for(int i = 0; i < tempState.Length; i++) 
 	    {
 	        

@@ -58,7 +58,6 @@ public class EnvironmentSelection : UnityEngine.MonoBehaviour
         this.envNameWidth = 590f;
         this.envNameHeight = 69f;
         this.envUnlockedStates = new int[4];
-        return;
     }
     public virtual void Start()
     {
@@ -90,7 +89,6 @@ public class EnvironmentSelection : UnityEngine.MonoBehaviour
         this.envImgRect.x = 400f;
         this.envNamesWidth = (this.envImgRect.width * 0.8f);
         this.envNamesHeight = (this.envImgRect.height * 0.2f);
-        return;
     }
     public virtual void Update()
     {
@@ -206,7 +204,7 @@ public class EnvironmentSelection : UnityEngine.MonoBehaviour
                 {
                     this.formalText = "\n\nUnlock New Environments \nand Remove ads\nfor just ";
                 }
-                UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 0f, 500f, 300f), this.formalText + string.Empty + InappDetails.priceToDisplay, this.popupBg);
+                UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 0f, 500f, 300f), this.formalText + InappDetails.priceToDisplay, this.popupBg);
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect(80f, 200f, 140f, 40f), string.Empty, this.buyStyle))
                 {
                     // The popup closes before the purchase call, so the menu reappears whatever

@@ -20,16 +20,11 @@ public class TargetCountManager : UnityEngine.MonoBehaviour
         UnityEngine.Time.timeScale = 1;
         TargetCountManager.targetCount = 0;
         this.sendOnce = true;
-        UnityEngine.GameObject[] foundTargets = null;
-        System.Int32 count = new System.Int32();
-        count = 0;
+        System.Int32 count = 0;
         // With no tagged targets the count stays 0, so the result screen is scheduled on the first
         // Update.
-        foundTargets = UnityEngine.GameObject.FindGameObjectsWithTag("target");
-        System.Int32 index = new System.Int32();
-        UnityEngine.GameObject[] targets = foundTargets;
-        index = 0;
-        for (; index < targets.Length; index++)
+        UnityEngine.GameObject[] targets = UnityEngine.GameObject.FindGameObjectsWithTag("target");
+        for (System.Int32 index = 0; index < targets.Length; index++)
         {
             count++;
             TargetCountManager.targetCount = count;

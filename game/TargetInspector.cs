@@ -23,11 +23,9 @@ public class TargetInspector : UnityEngine.MonoBehaviour
 
     public void Update()
     {
-        bool shouldBeEnabled;
-        shouldBeEnabled = true;
         // Following also needs the renderer visible, so EnableIndicator(false) freezes the marker.
         // It sits 0.5 above the last sorted target at a fixed z of -3.5.
-        if (TargetInspector.followPosition && TargetCountManager.targetCount != 0 && this.renderer.enabled == shouldBeEnabled)
+        if (TargetInspector.followPosition && TargetCountManager.targetCount != 0 && this.renderer.enabled)
         {
             this.transform.position = new UnityEngine.Vector3(this.gos[this.gos.Length - 1].transform.position.x, this.gos[this.gos.Length - 1].transform.position.y + 0.5f, -3.5f);
         }
@@ -51,8 +49,7 @@ public class TargetInspector : UnityEngine.MonoBehaviour
         {
             if (!(this.gos[index + 1].transform.position.x <= this.gos[index].transform.position.x))
             {
-                UnityEngine.GameObject tempStore = default(UnityEngine.GameObject);
-                tempStore = this.gos[index];
+                UnityEngine.GameObject tempStore = this.gos[index];
                 this.gos[index] = this.gos[index + 1];
                 this.gos[index + 1] = tempStore;
                 // After any swap the ++ below restarts the scan at 0. Equal x values are never
