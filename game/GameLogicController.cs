@@ -459,13 +459,11 @@ public class GameLogicController : MonoBehaviour //Singleton
     */
     bool isLastLevel()
     {
-        string curEnvName = PlayerPrefs.GetString(GameDataManger.KEY_CURRENT_ENVIRONMENT);        
         int curLvlNum = PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_LEVEL);                
-        int currEnviNo = PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER);
         // This always compares against the first environment's level count, whatever environment
         // is current.
         int currEnviLvls = GameDataManger.ENVIRONMENT1_LEVELS;
-        return (curLvlNum == currEnviLvls)?true:false;            
+        return curLvlNum == currEnviLvls;
     }
 
     /*
@@ -483,7 +481,6 @@ public class GameLogicController : MonoBehaviour //Singleton
         
         int[] currLvlStates = PlayerPrefsX.GetIntArray(curEnvName);  //getting the levels array
         
-        string nextLvlName = curEnvName + "_" + curLvlNum;
         // On the last level of the first environment's count, this returns false before the
         // environment lock array is checked.
         if(isLastLevel()==true)
@@ -500,7 +497,6 @@ public class GameLogicController : MonoBehaviour //Singleton
             // level's unlocked flag.
             if(currLvlStates[curLvlNum] == 1)
             {
-                string nextLevelName = curEnvName + "_" + (curLvlNum + 1);
                 return true;
             }
             else
@@ -512,7 +508,7 @@ public class GameLogicController : MonoBehaviour //Singleton
             int[] currEnviLockedState =PlayerPrefsX.GetIntArray(GameDataManger.KEY_ENV_LOCKED_STATE);                                          
             // In this branch the flag for index num is the one for the next environment, because
             // num itself is 1-based.
-            return (currEnviLockedState[num] == 1)?true:false;   
+            return currEnviLockedState[num] == 1;
         }        
         else
             return false;        
@@ -532,12 +528,11 @@ public class GameLogicController : MonoBehaviour //Singleton
         Vector2 ratio = new Vector2(Screen.width / originalWidth,
             Screen.height / originalHeight);
 
-        Vector3 scalingScreen = Vector3.one;
-        Matrix4x4 starScaling = Matrix4x4.identity;
+        Matrix4x4 guiMatrix = Matrix4x4.identity;
         // The GUI is laid out in 1280x800 or 1024x768 reference units and scaled to the real
         // screen. On a 2560x1600 screen with the 1280x800 base, the ratio is (2, 2).
-        starScaling.SetTRS(scalingScreen, Quaternion.identity, new Vector3(ratio.x,ratio.y,1));
-        GUI.matrix = starScaling;
+        guiMatrix.SetTRS(Vector3.one, Quaternion.identity, new Vector3(ratio.x,ratio.y,1));
+        GUI.matrix = guiMatrix;
 
         // The tutorial check runs before the HUD, and it sets timeScale to 0 while it is open. The
         // HUD stays hidden until "FirstTime" becomes 1.

@@ -172,14 +172,14 @@ public class HomeManager : MonoBehaviour {
         // nothing. Any other touch count falls back to mouse input.
         if (Input.touchCount == 1) {
             if (Input.GetTouch(0).phase == TouchPhase.Began) {
-                RaycastHit ho = default(RaycastHit);
+                RaycastHit hit = default(RaycastHit);
                 Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                 // The ray reaches 10000 units, and a miss ends the frame's input handling.
-                if (!Physics.Raycast(ray, out ho, 1E+4f)) {
+                if (!Physics.Raycast(ray, out hit, 10000)) {
                     return;
                 } else {
                     // The play button is ignored while the buy popup or tutorial covers it.
-                    if (ho.transform.gameObject.tag == "play_button" && !buyPopup && !tutoDisp)
+                    if (hit.transform.gameObject.tag == "play_button" && !buyPopup && !tutoDisp)
                     {
                         if (soundState == 1)
                             soundAudioSource.Play();
@@ -193,12 +193,12 @@ public class HomeManager : MonoBehaviour {
             }
         } else {
             if (Input.GetMouseButtonDown(0)) {
-                RaycastHit ho2 = default(RaycastHit);
-                Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (!Physics.Raycast(ray2, out ho2, 1E+4f)) {
+                RaycastHit hit = default(RaycastHit);
+                Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+                if (!Physics.Raycast(ray, out hit, 10000)) {
                     return;
                 } else {
-                    if (ho2.transform.gameObject.tag == "play_button" && !buyPopup && !tutoDisp)
+                    if (hit.transform.gameObject.tag == "play_button" && !buyPopup && !tutoDisp)
                     {
                         if (soundState == 1)
                             soundAudioSource.Play();
@@ -221,10 +221,10 @@ public class HomeManager : MonoBehaviour {
         isEnvironmentUnlocked = PlayerPrefs.GetInt("EnvironmentUnlocked");
         // GUI is laid out in a fixed virtual space and scaled to the screen. For example,
         // 1920x1080 against 1280x800 gives a scale of 1.5 by 1.35.
-        Vector2 vector = new Vector2(Screen.width / originalWidth, Screen.height / originalHeight);
-        Matrix4x4 iDENTITY = Matrix4x4.identity;
-        iDENTITY.SetTRS(new Vector3(1f, 1f, 1f), Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
-        GUI.matrix = iDENTITY;
+        Vector2 scale = new Vector2(Screen.width / originalWidth, Screen.height / originalHeight);
+        Matrix4x4 guiMatrix = Matrix4x4.identity;
+        guiMatrix.SetTRS(new Vector3(1f, 1f, 1f), Quaternion.identity, new Vector3(scale.x, scale.y, 1f));
+        GUI.matrix = guiMatrix;
         if (tutoDisp) {
             TutorialDisplay();
         }
@@ -240,7 +240,7 @@ public class HomeManager : MonoBehaviour {
                 // If the share row is open, this button closes it and opens options instead of
                 // toggling options.
                 if (!shareClicked) {
-                    optionClicked = (!optionClicked);
+                    optionClicked = !optionClicked;
                 } else {
                     shareClicked = false;
                     optionClicked = true;
@@ -254,7 +254,7 @@ public class HomeManager : MonoBehaviour {
                 // If the options column is open, this button closes it and opens the share row
                 // instead of toggling the row.
                 if (!optionClicked) {
-                    shareClicked = (!shareClicked);
+                    shareClicked = !shareClicked;
                 } else {
                     optionClicked = false;
                     shareClicked = true;
@@ -273,7 +273,7 @@ public class HomeManager : MonoBehaviour {
                 } else {
                     formalText = "\n\nUnlock New Environments \nand Remove ads\nfor just ";
                 }
-                GUI.Label(new Rect(0f, 0f, 500f, 300f), formalText + string.Empty + InappDetails.priceToDisplay, popupBg);
+                GUI.Label(new Rect(0f, 0f, 500f, 300f), formalText + InappDetails.priceToDisplay, popupBg);
                 if (GUI.Button(new Rect(80f, 200f, 140f, 40f), string.Empty, buyPopupStyle)) {
                     // The popup closes before the purchase call, so it stays hidden whatever the
                     // purchase outcome.
@@ -309,16 +309,15 @@ public class HomeManager : MonoBehaviour {
             // (980).
             if (optionClicked) {
                 if (optionsY > originalHeight - 380f) {
-                    optionsY -= 1 * Time.deltaTime * 500f;
+                    optionsY -= Time.deltaTime * 500f;
                 }
             } else if (optionsY < originalHeight + 180f) {
-                optionsY += 1 * Time.deltaTime * 500f;
+                optionsY += Time.deltaTime * 500f;
             }
             // Each button appears only while optionsY is below its own threshold, so they show one
             // by one as the panel rises. With hideYLimit 600, the cut-offs are buy 900, rate 780,
             // sound 660, music 580 and info 460.
-            float num = hideYLimit + 300;
-            if (isEnvironmentUnlocked == 0 && optionsY < num) {
+            if (isEnvironmentUnlocked == 0 && optionsY < hideYLimit + 300) {
                 if (GUI.Button(new Rect(20f, optionsY - 200f, 70f, 70f), string.Empty, buyStyle)) {
                     if (soundState == 1) {
                         soundAudioSource.Play();
@@ -326,8 +325,7 @@ public class HomeManager : MonoBehaviour {
                     buyPopup = true;
                 }
             }
-            float num2 = hideYLimit + 180;
-            if (optionsY < num2) {
+            if (optionsY < hideYLimit + 180) {
                 if (GUI.Button(new Rect(20f, optionsY - 100f, 70f, 70f), string.Empty, rateMeStyle)) {
                     if (soundState == 1) {
                         soundAudioSource.Play();
@@ -335,8 +333,7 @@ public class HomeManager : MonoBehaviour {
                     Application.OpenURL(urlRateMe);
                 }
             }
-            float num3 = hideYLimit + 60;
-            if (optionsY < num3) {
+            if (optionsY < hideYLimit + 60) {
                 if (GUI.Button(new Rect(20f, optionsY, 70f, 70f), string.Empty, soundButtonStyle)) {
                     // The click sound uses the sound state from before this toggle.
                     if (soundState == 1) {
@@ -351,8 +348,7 @@ public class HomeManager : MonoBehaviour {
                     }
                 }
             }
-            float num4 = hideYLimit - 20;
-            if (optionsY < num4) {
+            if (optionsY < hideYLimit - 20) {
                 if (GUI.Button(new Rect(20f, optionsY + 100f, 70f, 70f), string.Empty, musicButtonStyle)) {
                     if (soundState == 1) {
                         soundAudioSource.Play();
@@ -374,8 +370,7 @@ public class HomeManager : MonoBehaviour {
                     }
                 }
             }
-            float num5 = hideYLimit - 140;
-            if (optionsY < num5) {
+            if (optionsY < hideYLimit - 140) {
                 if (GUI.Button(new Rect(20f, optionsY + 200f, 70f, 70f), string.Empty, infoButtonStyle)) {
                     if (soundState == 1) {
                         soundAudioSource.Play();
@@ -393,10 +388,10 @@ public class HomeManager : MonoBehaviour {
                 // The share row slides between x -800 and 100 at 500 units per second. It is drawn
                 // only once past x 20.
                 if (socialNetworkX < 100f) {
-                    socialNetworkX += 1 * Time.deltaTime * 500f;
+                    socialNetworkX += Time.deltaTime * 500f;
                 }
             } else if (socialNetworkX > -800f) {
-                socialNetworkX -= 1 * Time.deltaTime * 500f;
+                socialNetworkX -= Time.deltaTime * 500f;
             }
             if (socialNetworkX > 20f) {
                 GUI.BeginGroup(new Rect(socialNetworkX, socialNetworkY, 800f, 600f));

@@ -19,16 +19,16 @@ public class Rotate : MonoBehaviour{
 			// The step isn't scaled by deltaTime, so the spin rate follows the frame rate.
 			float newAngle = transform.localEulerAngles.z + rotationSpeed;
 			// localEulerAngles returns a copy, so the whole vector must be written back.
-			var zyz = transform.localEulerAngles;
-			zyz.z = newAngle;
-			transform.localEulerAngles = zyz;
+			var angles = transform.localEulerAngles;
+			angles.z = newAngle;
+			transform.localEulerAngles = angles;
 		}
 		else
 		{
 			float newAngle = transform.localEulerAngles.z - rotationSpeed;
-			var zyz = transform.localEulerAngles;
-			zyz.z = newAngle;
-			transform.localEulerAngles = zyz;
+			var angles = transform.localEulerAngles;
+			angles.z = newAngle;
+			transform.localEulerAngles = angles;
 		}
 	}
 }

@@ -12,16 +12,16 @@ public class RotateAround : MonoBehaviour{
 	
 		// Any value other than ClkWise reverses the direction.
 		if(rotation == Rotation.ClkWise)
-			forRev = 1;
+			direction = 1;
 		else
-			forRev = -1;
+			direction = -1;
 	}
 	
-	private int forRev;
+	private int direction;
 	// Update is called once per frame
 	public void Update () {
 	
 		// Orbits the world origin around z at speed degrees per second.
-		transform.RotateAround(Vector3.zero, Vector3.forward, forRev * speed * Time.deltaTime);
+		transform.RotateAround(Vector3.zero, Vector3.forward, direction * speed * Time.deltaTime);
 	}
 }

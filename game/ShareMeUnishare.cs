@@ -66,9 +66,9 @@ public class ShareMeUnishare:MonoBehaviour
 	{
 
 		Vector2 resizeRatio = new Vector2(Screen.width /	originalWidth, Screen.height / originalHeight);
-		Matrix4x4 scallMat =Matrix4x4.identity;
-		scallMat.SetTRS(new Vector3(1.0f, 1.0f, 1.0f), Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1.0f));
-		GUI.matrix = scallMat;
+		Matrix4x4 guiMatrix =Matrix4x4.identity;
+		guiMatrix.SetTRS(new Vector3(1.0f, 1.0f, 1.0f), Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1.0f));
+		GUI.matrix = guiMatrix;
 		if(toastMessageEnabled)
 		{
 			GUI.Button(new Rect(originalWidth/2-100, originalHeight-70, 200,50), errorMsg,	toastMessageGUIStyle);
