@@ -138,7 +138,7 @@ public class EnvironmentSelection : UnityEngine.MonoBehaviour
                 UnityEngine.Application.LoadLevel("Scene_Home");
             }
         }
-        for (int envIndex = 0; envIndex < 3; envIndex++)
+        for (int envIndex = 0; envIndex < GameDataManger.NO_OF_ENVIRONMENTS; envIndex++)
         {
             if (envIndex == 0)
             {

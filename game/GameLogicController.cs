@@ -361,7 +361,7 @@ public class GameLogicController : MonoBehaviour //Singleton
                         CharacterControl.playSucessAnimationBool = false;
                         Application.LoadLevel("Scene_Loading");
                     }
-                    else if(PlayerPrefs.GetInt("EnvironmentUnlocked")==1 && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)<3)
+                    else if(PlayerPrefs.GetInt("EnvironmentUnlocked")==1 && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)<GameDataManger.NO_OF_ENVIRONMENTS)
                     {
                         // The name of the next environment is built as "environment" plus the
                         // number. It has to match the PlayerPrefsX array key that the other code
@@ -648,7 +648,7 @@ public class GameLogicController : MonoBehaviour //Singleton
                 }
                 else
                 {
-                    if(PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)!=3)
+                    if(PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)!=GameDataManger.NO_OF_ENVIRONMENTS)
                     {
                         GameObject.Find("Next").renderer.enabled=true;
                         GameObject.Find("Next").collider.enabled=true;
@@ -779,7 +779,7 @@ public class GameLogicController : MonoBehaviour //Singleton
             GameObject.Find("Next").renderer.enabled=true;
             GameObject.Find("Next").collider.enabled=true;
         }
-        else if((PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_LEVEL))==15 && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)==3)
+        else if((PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_LEVEL))==GameDataManger.ENVIRONMENT3_LEVELS && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)==GameDataManger.NO_OF_ENVIRONMENTS)
         {
             SetLocalPositionX("Menu", -0.08948829f);
             SetLocalPositionX("Restart", 0.1169819f);
@@ -942,7 +942,7 @@ public class GameLogicController : MonoBehaviour //Singleton
             SetLocalPositionX("Menu", -0.08948829f);
             SetLocalPositionX("Restart", 0.1169819f);
         }
-        else if((PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_LEVEL))==15 && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)==3)
+        else if((PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_LEVEL))==GameDataManger.ENVIRONMENT3_LEVELS && PlayerPrefs.GetInt(GameDataManger.KEY_CURRENT_ENVIRONMENT_NUMBER)==GameDataManger.NO_OF_ENVIRONMENTS)
         {
             SetLocalPositionX("Menu", -0.08948829f);
             SetLocalPositionX("Restart", 0.1169819f);
