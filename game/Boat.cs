@@ -6,15 +6,15 @@ public class Boat : MonoBehaviour
 	public float speed=5f;
 	public float maxDist=15;
 	public bool changeAxis;
-	private Vector3 startAlt;
-	private bool reachedStartAlt=true;
+	private Vector3 startPos;
+	private bool reachedStartPos=true;
 
 	private bool isMaxDistReached=false;
 
 	// Use this for initialization
 	public virtual void Start() 
 	{
-		startAlt=transform.position;
+		startPos=transform.position;
 	}
 	
 	public virtual void FixedUpdate () 
@@ -41,12 +41,12 @@ public class Boat : MonoBehaviour
 				transform.Translate(Vector3.right * speed * Time.deltaTime);
 			}
 		}
-	// Bounds are checked on world x from the start position: one leg ends at startAlt.x + maxDist,
-	// the other at startAlt.x. Speed 5 and maxDist 15 give 3 seconds per leg.
-	if(!(transform.position.x<(startAlt.x+ maxDist)))
+	// Bounds are checked on world x from the start position: one leg ends at startPos.x + maxDist,
+	// the other at startPos.x. Speed 5 and maxDist 15 give 3 seconds per leg.
+	if(!(transform.position.x<(startPos.x+ maxDist)))
 	isMaxDistReached=true;
 	 
-	if(!(transform.position.x>startAlt.x))
+	if(!(transform.position.x>startPos.x))
 	isMaxDistReached=false;
 	 
 	}

@@ -8,15 +8,15 @@ public class RemoteCarMove : MonoBehaviour{
 	public float speed = 5f;
 	public float maxDist =15;
 	public bool changeAxis;
-	private Vector3 startAlt;
-	private bool reachedStartAlt = true;
+	private Vector3 startPos;
+	private bool reachedStartPos = true;
 	private bool isMaxDistReached = false;
 		
 	// Use this for initialization
 	public void Start () {
 	
 		moveCar=false;
-		startAlt = transform.position;
+		startPos = transform.position;
 		if (mode == Mode.Move_PingPong)
 			moveCar = true;
 	
@@ -77,11 +77,11 @@ public class RemoteCarMove : MonoBehaviour{
 		
 		// Turns back once x is maxDist past the start and goes out again at or before the start;
 		// start x 2 with maxDist 15 turns at 17.
-		if((transform.position.x - (startAlt.x + maxDist)) >= 0f)
+		if((transform.position.x - (startPos.x + maxDist)) >= 0f)
 		{
 			isMaxDistReached = true;
 		}
-		if((transform.position.x - startAlt.x) <= 0f)
+		if((transform.position.x - startPos.x) <= 0f)
 		{
 			isMaxDistReached = false;
 		}

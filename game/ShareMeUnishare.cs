@@ -12,7 +12,7 @@ public class ShareMeUnishare:MonoBehaviour
 
 	bool toastMessageEnabled;
 	string aPlatformLog = string.Empty;
-	string errorMsg = string.Empty;
+	string toastText = string.Empty;
 	float originalWidth;
 	float originalHeight;
 	private bool isPostFailed;
@@ -71,7 +71,7 @@ public class ShareMeUnishare:MonoBehaviour
 		GUI.matrix = guiMatrix;
 		if(toastMessageEnabled)
 		{
-			GUI.Button(new Rect(originalWidth/2-100, originalHeight-70, 200,50), errorMsg,	toastMessageGUIStyle);
+			GUI.Button(new Rect(originalWidth/2-100, originalHeight-70, 200,50), toastText,	toastMessageGUIStyle);
 		}
 		GUI.matrix = Matrix4x4.identity;
 	}
@@ -104,10 +104,10 @@ public class ShareMeUnishare:MonoBehaviour
 		if(res.returnType == UniShare.ReturnType.OK)
 		{
 			aPlatformLog = string.Format("Share to {0} success!\n",	res.platformType.ToString());
-			errorMsg="URL Posted Successfully on your \nFacebook wall!";
+			toastText="URL Posted Successfully on your \nFacebook wall!";
 			StartCoroutine("ToastMessage");
 				if(onlyOnce)
-					{ messageToDisplay=errorMsg;
+					{ messageToDisplay=toastText;
 					onlyOnce=false;
 					}
 		}
@@ -115,9 +115,9 @@ public class ShareMeUnishare:MonoBehaviour
 		{
 			aPlatformLog = string.Format("Share to {0} failed:{1}|{2}\n",	res.platformType.ToString(),	res.returnType.ToString(), res.description.ToString());
 			isPostFailed=true;
-			errorMsg="Unexpected error\nPlease try again.";
+			toastText="Unexpected error\nPlease try again.";
 			if(onlyOnce)
-				{ messageToDisplay=errorMsg;
+				{ messageToDisplay=toastText;
 					onlyOnce=false;
 					}
 		}
@@ -135,14 +135,14 @@ public class ShareMeUnishare:MonoBehaviour
 		if(res.returnType == UniShare.ReturnType.OK)
 		{
 			aPlatformLog = string.Format("Share to {0} success!\n",	res.platformType.ToString());
-			errorMsg="URL tweeted Successfully!";
+			toastText="URL tweeted Successfully!";
 			StartCoroutine("ToastMessage");
 			successfullyPosted=true;
 
 				if(onlyOnce)
 				{
 				
-						  messageToDisplay=errorMsg;
+						  messageToDisplay=toastText;
 					onlyOnce=false;
 				}
 		}
@@ -150,7 +150,7 @@ public class ShareMeUnishare:MonoBehaviour
 		{
 			aPlatformLog = string.Format("Share to {0} failed:{1}|{2}\n",	res.platformType.ToString(),	res.returnType.ToString(), res.description.ToString());
 			isPostFailed=true;
-			errorMsg=aPlatformLog+ "; Posting failed due to some unexpected error";
+			toastText=aPlatformLog+ "; Posting failed due to some unexpected error";
 				if(onlyOnce)
 				{
 					messageToDisplay="Unexpected error\nPlease try again.";
